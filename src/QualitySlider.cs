@@ -1,0 +1,146 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+
+/// <summary>
+/// Maps the allowed quality levels onto evenly spaced slider steps and applies the chosen level
+/// only when the panel is disabled or destroyed.
+/// </summary>
+public class QualitySlider : MonoBehaviour {
+
+	public UIProgressBar slider = null;
+	public UIToggle AutoDetectCheckbox = null;
+	public UILabel QualityLabel = null;
+	private int selectedQualityLevel = 0;
+	private Dictionary<int,string> qualityNames = new Dictionary<int, string>();
+
+	/// <summary>
+	/// Slider position index to quality value, e.g. with three allowed levels index 2 maps to the
+	/// third allowed level.
+	/// </summary>
+	private Dictionary<int,int> qualityNamesNumbToQualityMap = new Dictionary<int, int>();
+	/// <summary>
+	/// Inverse of the map above, used to place the slider from the current quality.
+	/// </summary>
+	private Dictionary<Quality,int> qualityNamesQualityToNumbMap = new Dictionary<Quality, int>();
+
+
+	private void Awake() {
+		if (slider == null) {
+			slider = GetComponent<UIProgressBar>();
+		}
+		if (slider == null) {
+			Debug.LogError("No slider found!");
+			return;
+		}
+
+		selectedQualityLevel = QualityDetection.GetLevel();
+
+		int qualityLevel = 0;
+		foreach (Quality i in QualityDetection.GetAllowedQualityLevels()) {
+			qualityNames.Add((int)i, QualityDetection.Localize(i));
+			qualityNamesNumbToQualityMap.Add(qualityLevel, (int)i);
+			qualityNamesQualityToNumbMap.Add(i, qualityLevel); 
+
+			qualityLevel++;
+		} 
+
+
+
+		int numberOfSteps = qualityNames.Count;
+
+
+		slider.numberOfSteps = numberOfSteps;
+
+		// Indexes qualityNames by the current level, so that level must be among the allowed ones
+		// or this throws.
+		QualityLabel.text = string.Format(Localization.Get("QualityName"), qualityNames[QualityDetection.GetLevel()]);
+		EventDelegate.Set (slider.onChange, OnQualityChange);
+		
+		EventDelegate.Set (AutoDetectCheckbox.onChange, ToggleAutoDetect);
+
+		SetAutoddetectQualityValue ();
+
+		SetQualityValue ();
+
+	}
+	
+
+	/// <summary>
+	/// Applying on disable as well as destroy means closing the panel commits the choice; the
+	/// equality check in ApplyQualityLevel keeps a repeat call from reapplying.
+	/// </summary>
+	private void OnDisable()
+	{
+		Debug.Log("On destroy");
+		ApplyQualityLevel ();
+	}
+
+
+	private void OnDestroy() {
+		Debug.Log("On destroy");
+		ApplyQualityLevel ();
+	}
+
+
+	private void SetQualityValue() {
+		slider.value = ConvertQualityIntoToSliderValue(QualityDetection.GetQualityLevel ());
+	}
+
+	private void SetAutoddetectQualityValue() {
+		bool toggleValue = QualityDetection.IsAutotuneQuality ();
+		AutoDetectCheckbox.value = toggleValue;
+	}
+
+	
+	public void ToggleAutoDetect () {
+		QualityDetection.SetAutotuneQuality (UIToggle.current.value);
+	}
+	
+	public void OnQualityChange() {
+		selectedQualityLevel = ConvertSliderValueToQualityInt (UIProgressBar.current.value);
+		
+		UpdateQualityLevelName ();
+		
+	}
+
+	/// <summary>
+	/// With three levels the steps are 0, 0.5 and 1; a value of 0.5 rounds to index 1.
+	/// </summary>
+	private int ConvertSliderValueToQualityInt(float value) {
+
+		int numberOfSteps = qualityNames.Count - 1;
+		int indexOfSelectedName = Mathf.RoundToInt(numberOfSteps * value);
+
+		return qualityNamesNumbToQualityMap [indexOfSelectedName];
+	}
+
+	/// <summary>
+	/// Divides by Count - 1, so a single allowed level gives 0/0 and a NaN slider value.
+	/// </summary>
+	private float ConvertQualityIntoToSliderValue(Quality value) {
+
+		int numberOfSteps = qualityNames.Count - 1;
+
+		int number = qualityNamesQualityToNumbMap [value];
+
+		return (number * 1.0f)/numberOfSteps;
+	}
+	
+
+	private void UpdateQualityLevelName() {
+		string qualityLevelString = qualityNames[selectedQualityLevel];
+		QualityLabel.text = qualityLevelString;
+	}
+	
+	private void ApplyQualityLevel() {
+		int oldQualityLevel = QualityDetection.GetLevel();
+		if (oldQualityLevel != selectedQualityLevel) {
+			QualityDetection.SetQuality(selectedQualityLevel);
+			// After applying, the field holds the previous level rather than the applied one.
+			selectedQualityLevel = oldQualityLevel;
+		}
+	}
+	
+
+}

@@ -1,0 +1,120 @@
+using System;
+using UnityEngine;
+using Object = System.Object;
+
+/// <summary>
+/// One tab header; TabControl sets its depth, sprite and content visibility.
+/// </summary>
+[RequireComponent(typeof(BoxCollider))]
+[ExecuteInEditMode]
+[DisallowMultipleComponent]
+public class TabObject : MonoBehaviour
+{
+    [Required]
+    public UIButton tabButton;
+    [Required]
+    public UISprite uiSprite;
+    [Required]
+    public UIToggledObjects toggledObjects;
+    [Required]
+    public UIToggle toggle;
+    [Required]
+    public GameObject tabContents;
+    private TabControl tabControl;
+
+    private void CheckComponents()
+    {
+        if (tabButton == null)
+        {
+            tabButton = gameObject.GetComponent<UIButton>();
+        }
+
+        if (uiSprite == null)
+        {
+            uiSprite = gameObject.GetComponent<UISprite>();
+        }
+
+        if (toggle == null)
+        {
+            toggle = gameObject.GetComponent<UIToggle>();
+        }
+
+        // Registers itself with its control, ignoring duplicates by GameObject.
+        if (tabControl != null)
+        {
+            tabControl.AddTab(this);
+        }
+    }
+
+    private void Start()
+    {
+        if (tabControl == null)
+        {
+            Debug.LogError("Tab Control is null for Tab OBject");
+        }
+    }
+
+    public void SetTabControl(TabControl tabControl1)
+    {
+        tabControl = tabControl1;
+    }
+
+    public void Init(TabControl tabControl1)
+    {
+        SetTabControl(tabControl1);
+        CheckComponents();
+
+        // EventDelegate.Add is used, so calling Init repeatedly stacks duplicate handlers.
+        EventDelegate.Add(toggle.onChange, Change);
+        EventDelegate.Add(tabButton.onClick, Change);
+
+    }
+
+    public void Change()
+    {
+        tabControl.OnChange(this);
+    }
+
+    public bool IsActive()
+    {
+        return toggle.value;
+    }
+
+    public void SetActiveForced(bool newActiveState)
+    {
+        toggle.value = newActiveState;
+        // UIToggle.current is set as though the toggle had raised the change, before Change is
+        // called.
+        UIToggle.current = toggle;
+        Change();
+    }
+
+    /// <summary>
+    /// The active state picks the "tab" sprite and shows the contents, while the passive state
+    /// picks "tab-passive" and hides them.
+    /// </summary>
+    public void SetDepth(int i, bool isActive)
+    {
+        uiSprite.depth = i;
+        if (isActive)
+        {
+            SdUtils.SetSpriteName(uiSprite.gameObject, "tab");
+            NGUITools.SetActive(tabContents, true);
+        }
+        else
+        {
+            SdUtils.SetSpriteName(uiSprite.gameObject, "tab-passive");
+            NGUITools.SetActive(tabContents, false);
+        }
+    }
+
+    public int GetNumber()
+    {
+        if (tabControl == null)
+        {
+            Debug.LogError("No tab control found for " + name, gameObject);
+            return 0;
+        }
+        return tabControl.GetNumber(this);
+    }
+}
