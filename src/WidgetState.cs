@@ -1,0 +1,6 @@
+public enum WidgetState {
+	Normal,
+	Hover,
+	Pressed,
+	Disabled
+}
