@@ -137,8 +137,6 @@ public class QualitySlider : MonoBehaviour {
 		int oldQualityLevel = QualityDetection.GetLevel();
 		if (oldQualityLevel != selectedQualityLevel) {
 			QualityDetection.SetQuality(selectedQualityLevel);
-			// After applying, the field holds the previous level rather than the applied one.
-			selectedQualityLevel = oldQualityLevel;
 		}
 	}
 	
