@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// None comes first; RaceSelector relies on the races following it in this order.
 /// </summary>
