@@ -61,28 +61,27 @@ public class RaceSelector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Treats the race enum value as a position in allowedRaces, wrapping to 0 past the end; this
-	/// assumes the allowed list follows enum order from None.
+	/// Steps to the next position in allowedRaces, wrapping to 0 past the end.
 	/// </summary>
 	private void NextRace() {
-		int current = (int)currentRace;
+		int current = allowedRaces.IndexOf(currentRace);
 		int index = current + 1;
 		if (index >= allowedRaces.Count) {
 			index = 0;			
 		}
-		SetRace((Race)index);
+		SetRace(allowedRaces[index]);
 	}
 
 	/// <summary>
 	/// Wraps from the first position to the last allowed one.
 	/// </summary>
 	private void PrevRace() {
-		int current = (int)currentRace;
+		int current = allowedRaces.IndexOf(currentRace);
 		int index = current - 1;
 		if (index < 0) {
 			index = allowedRaces.Count - 1;			
 		}
-		SetRace((Race)index);		
+		SetRace(allowedRaces[index]);		
 	}
 
 	private void SetTextureForRace(Race race) {
@@ -100,9 +99,9 @@ public class RaceSelector : MonoBehaviour {
 		SetTextureForRace (race);
 		currentRace = race;
 		
-		// The stored preference is clamped into the allowed range so a later read indexes
-		// allowedRaces safely.
-		PrefsData.SetValue(Mathf.Clamp((int)race,0,allowedRaces.Count-1));
+		// The stored preference is the race's position, clamped into the allowed range so a later
+		// read indexes allowedRaces safely.
+		PrefsData.SetValue(Mathf.Clamp(allowedRaces.IndexOf(race),0,allowedRaces.Count-1));
 
 		string raceString = Races.RaceKey(currentRace);
 		// Assigning the popup value raises onChange, which calls SetRace again, so it is only set

@@ -1,5 +1,7 @@
+using System.Linq;
+
 /// <summary>
-/// None comes first; RaceSelector relies on the races following it in this order.
+/// None comes first.
 /// </summary>
 public enum Race {
 	None,
@@ -35,9 +37,10 @@ public static class Races {
 	}
 
 	/// <summary>
-	/// RaceSelector stores the race's position in its list, which follows the order of Race.
+	/// RaceSelector stores the race's position in its list: None, then the allowed races. Position 0,
+	/// or one past them, reads as None.
 	/// </summary>
 	public static Race GetRaceFromPrefs(string key) {
-		return (Race)(int)new PrefsInt(key);
+		return The.setup.AllowedRaces.ElementAtOrDefault((int)new PrefsInt(key) - 1);
 	}
 }

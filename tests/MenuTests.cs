@@ -119,8 +119,7 @@ public class MenuTests {
 		Assert.False(QualityDetection.IsAutotuneQuality());
 	}
 
-	[Fact]
-	public void RaceSelectorStepsWrapsPicksAndStoresTheRace() {
+	private static RaceSelector MakeRaceSelector() {
 		RaceSelector selector = Make<RaceSelector>("RaceSelector");
 		selector.list = Make<UIPopupList>("RaceList");
 		selector.prevButton = Make<UIButton>("PrevRace");
@@ -129,10 +128,16 @@ public class MenuTests {
 		selector.raceName = Make<UILabel>("RaceName");
 		selector.unitTexture = Make<UI2DSprite>("RaceUnit");
 		selector.raceIcons = new List<RaceIcon> { new RaceIcon { race = Race.Orcs, icon = Resources.Load<Sprite>("orcs") } };
-		Race heard = Race.None;
-		selector.OnChange = race => heard = race;
 		selector.gameObject.SendMessage("Awake");
 		selector.SetPrefsKey("race");
+		return selector;
+	}
+
+	[Fact]
+	public void RaceSelectorStepsWrapsPicksAndStoresTheRace() {
+		RaceSelector selector = MakeRaceSelector();
+		Race heard = Race.None;
+		selector.OnChange = race => heard = race;
 		Assert.Equal(new[] { "RaceNone", "RaceHumans", "RaceOrcs", "RaceElves" }, selector.list.items);
 		Assert.Equal("No race", selector.raceName.text);
 
@@ -152,6 +157,12 @@ public class MenuTests {
 		UI2DSprite elsewhere = Make<UI2DSprite>("Elsewhere");
 		RaceSelector.GetPrefsTexture(elsewhere, "race");
 		Assert.Equal(selector.unitTexture.sprite2D.name, elsewhere.sprite2D.name);
+
+		The.setup.AllowedRaces = new List<Race> { Race.Elves, Race.Orcs };
+		PlayerPrefs.DeleteAll();
+		MakeRaceSelector().nextButton.gameObject.SendMessage("OnClick");
+		Assert.Equal(Race.Elves, MakeRaceSelector().GetRace());
+		Assert.Equal(Race.Elves, Races.GetRaceFromPrefs("race"));
 	}
 
 	[Fact]
