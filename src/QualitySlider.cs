@@ -130,7 +130,7 @@ public class QualitySlider : MonoBehaviour {
 
 	private void UpdateQualityLevelName() {
 		string qualityLevelString = qualityNames[selectedQualityLevel];
-		QualityLabel.text = qualityLevelString;
+		QualityLabel.text = string.Format(Localization.Get("QualityName"), qualityLevelString);
 	}
 	
 	private void ApplyQualityLevel() {

@@ -95,7 +95,7 @@ public class MenuTests {
 		QualitySlider quality = MakeQualitySlider();
 		Assert.Equal("Quality: High", quality.QualityLabel.text);
 		quality.slider.value = 0f;
-		Assert.Equal("Low", quality.QualityLabel.text);
+		Assert.Equal("Quality: Low", quality.QualityLabel.text);
 		Assert.Equal(2, QualitySettings.GetQualityLevel());
 		quality.gameObject.SendMessage("OnDisable");
 		quality.gameObject.SendMessage("OnDestroy");
