@@ -38,7 +38,7 @@ public static class Races {
 
 	/// <summary>
 	/// RaceSelector stores the race's position in its list: None, then the allowed races. Position 0,
-	/// or one past them, reads as None.
+	/// or one outside the list, reads as None.
 	/// </summary>
 	public static Race GetRaceFromPrefs(string key) {
 		return The.setup.AllowedRaces.ElementAtOrDefault((int)new PrefsInt(key) - 1);
