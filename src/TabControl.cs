@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StringComparer = System.StringComparer;
 
 /// <summary>
 /// Sorts tabs by name, stacks their sprite depths under the background and keeps one active tab
@@ -51,7 +50,6 @@ public class TabControl : MonoBehaviour
             // Clamps the configured tab into range; with no tabs this becomes 0 and no tab is
             // activated.
             activeTab = Mathf.Clamp(activeTab, 0, tabs.Count - 1);
-            int i = 0;
             foreach (TabObject tab in tabs)
             {
                 tab.SetTabControl(this);
@@ -65,7 +63,6 @@ public class TabControl : MonoBehaviour
                 {
                     tab.SetActiveForced(false);
                 }
-                i++;
             }
         }
     }
@@ -97,11 +94,11 @@ public class TabControl : MonoBehaviour
 
 
         // Throws if tabs is null, before the emptiness check in Awake runs.
-        foreach (TabObject tabObject1 in tabs)
+        foreach (TabObject tab in tabs)
         {
-            if (tabObject1 != null)
+            if (tab != null)
             {
-                list.Add(tabObject1);
+                list.Add(tab);
 
 
             }
@@ -153,12 +150,12 @@ public class TabControl : MonoBehaviour
         SetDepths();
     }
 
-    public int GetNumber(TabObject tabObject1)
+    public int GetNumber(TabObject tabObject)
     {
         int i = 0;
-        foreach (TabObject tabObject2 in tabs)
+        foreach (TabObject tab in tabs)
         {
-            if (tabObject2.gameObject == tabObject1.gameObject)
+            if (tab.gameObject == tabObject.gameObject)
             {
                 return i;
             }

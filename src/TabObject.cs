@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Object = System.Object;
 
 /// <summary>
 /// One tab header; TabControl sets its depth, sprite and content visibility.
@@ -54,14 +53,14 @@ public class TabObject : MonoBehaviour
         }
     }
 
-    public void SetTabControl(TabControl tabControl1)
+    public void SetTabControl(TabControl newTabControl)
     {
-        tabControl = tabControl1;
+        tabControl = newTabControl;
     }
 
-    public void Init(TabControl tabControl1)
+    public void Init(TabControl newTabControl)
     {
-        SetTabControl(tabControl1);
+        SetTabControl(newTabControl);
         CheckComponents();
 
         // EventDelegate.Add is used, so calling Init repeatedly stacks duplicate handlers.
@@ -93,9 +92,9 @@ public class TabObject : MonoBehaviour
     /// The active state picks the "tab" sprite and shows the contents, while the passive state
     /// picks "tab-passive" and hides them.
     /// </summary>
-    public void SetDepth(int i, bool isActive)
+    public void SetDepth(int depth, bool isActive)
     {
-        uiSprite.depth = i;
+        uiSprite.depth = depth;
         if (isActive)
         {
             SdUtils.SetSpriteName(uiSprite.gameObject, "tab");
