@@ -18,11 +18,11 @@ public class QualitySlider : MonoBehaviour {
 	/// Slider position index to quality value, e.g. with three allowed levels index 2 maps to the
 	/// third allowed level.
 	/// </summary>
-	private Dictionary<int,int> qualityNamesNumbToQualityMap = new Dictionary<int, int>();
+	private Dictionary<int,int> sliderIndexToQualityMap = new Dictionary<int, int>();
 	/// <summary>
 	/// Inverse of the map above, used to place the slider from the current quality.
 	/// </summary>
-	private Dictionary<Quality,int> qualityNamesQualityToNumbMap = new Dictionary<Quality, int>();
+	private Dictionary<Quality,int> qualityToSliderIndexMap = new Dictionary<Quality, int>();
 
 
 	private void Awake() {
@@ -36,21 +36,18 @@ public class QualitySlider : MonoBehaviour {
 
 		selectedQualityLevel = QualityDetection.GetLevel();
 
-		int qualityLevel = 0;
-		foreach (Quality i in QualityDetection.GetAllowedQualityLevels()) {
-			qualityNames.Add((int)i, QualityDetection.Localize(i));
-			qualityNamesNumbToQualityMap.Add(qualityLevel, (int)i);
-			qualityNamesQualityToNumbMap.Add(i, qualityLevel); 
+		int sliderIndex = 0;
+		foreach (Quality quality in QualityDetection.GetAllowedQualityLevels()) {
+			qualityNames.Add((int)quality, QualityDetection.Localize(quality));
+			sliderIndexToQualityMap.Add(sliderIndex, (int)quality);
+			qualityToSliderIndexMap.Add(quality, sliderIndex); 
 
-			qualityLevel++;
+			sliderIndex++;
 		} 
 
 
 
-		int numberOfSteps = qualityNames.Count;
-
-
-		slider.numberOfSteps = numberOfSteps;
+		slider.numberOfSteps = qualityNames.Count;
 
 		// Indexes qualityNames by the current level, so that level must be among the allowed ones
 		// or this throws.
@@ -59,7 +56,7 @@ public class QualitySlider : MonoBehaviour {
 		
 		EventDelegate.Set (AutoDetectCheckbox.onChange, ToggleAutoDetect);
 
-		SetAutoddetectQualityValue ();
+		SetAutoDetectQualityValue ();
 
 		SetQualityValue ();
 
@@ -72,7 +69,7 @@ public class QualitySlider : MonoBehaviour {
 	/// </summary>
 	private void OnDisable()
 	{
-		Debug.Log("On destroy");
+		Debug.Log("On disable");
 		ApplyQualityLevel ();
 	}
 
@@ -84,12 +81,11 @@ public class QualitySlider : MonoBehaviour {
 
 
 	private void SetQualityValue() {
-		slider.value = ConvertQualityIntoToSliderValue(QualityDetection.GetQualityLevel ());
+		slider.value = ConvertQualityToSliderValue(QualityDetection.GetQualityLevel ());
 	}
 
-	private void SetAutoddetectQualityValue() {
-		bool toggleValue = QualityDetection.IsAutotuneQuality ();
-		AutoDetectCheckbox.value = toggleValue;
+	private void SetAutoDetectQualityValue() {
+		AutoDetectCheckbox.value = QualityDetection.IsAutotuneQuality ();
 	}
 
 	
@@ -112,19 +108,19 @@ public class QualitySlider : MonoBehaviour {
 		int numberOfSteps = qualityNames.Count - 1;
 		int indexOfSelectedName = Mathf.RoundToInt(numberOfSteps * value);
 
-		return qualityNamesNumbToQualityMap [indexOfSelectedName];
+		return sliderIndexToQualityMap [indexOfSelectedName];
 	}
 
 	/// <summary>
 	/// Divides by Count - 1, so a single allowed level gives 0/0 and a NaN slider value.
 	/// </summary>
-	private float ConvertQualityIntoToSliderValue(Quality value) {
+	private float ConvertQualityToSliderValue(Quality value) {
 
 		int numberOfSteps = qualityNames.Count - 1;
 
-		int number = qualityNamesQualityToNumbMap [value];
+		int index = qualityToSliderIndexMap [value];
 
-		return (number * 1.0f)/numberOfSteps;
+		return (float)index/numberOfSteps;
 	}
 	
 
