@@ -17,16 +17,16 @@ public class RaceSelector : MonoBehaviour {
 	private List<Race> allowedRaces = new List<Race>();
 	public System.Action<Race> OnChange;
 
-	private PrefsInt PrefsData;
+	private PrefsInt prefsData;
 
 
-	private Dictionary<string,Race> racesDics = new Dictionary<string, Race>();
+	private Dictionary<string,Race> racesByKey = new Dictionary<string, Race>();
 	void Awake () {
 		dictRaceIcons.Clear ();
 
 		// Dictionary.Add throws if two entries share a race.
-		foreach (RaceIcon kvp in raceIcons) {
-			dictRaceIcons.Add(kvp.race,kvp);
+		foreach (RaceIcon raceIcon in raceIcons) {
+			dictRaceIcons.Add(raceIcon.race,raceIcon);
 		}
 
 		EventDelegate.Set (prevButton.onClick, PrevRace);
@@ -53,7 +53,7 @@ public class RaceSelector : MonoBehaviour {
 	private void ChangeList()
 	{
 		string raceString = UIPopupList.current.value;
-		SetRace (racesDics [raceString]);
+		SetRace (racesByKey [raceString]);
 	}
 
 	internal Race GetRace  () {
@@ -101,7 +101,7 @@ public class RaceSelector : MonoBehaviour {
 		
 		// The stored preference is the race's position, clamped into the allowed range so a later
 		// read indexes allowedRaces safely.
-		PrefsData.SetValue(Mathf.Clamp(allowedRaces.IndexOf(race),0,allowedRaces.Count-1));
+		prefsData.SetValue(Mathf.Clamp(allowedRaces.IndexOf(race),0,allowedRaces.Count-1));
 
 		string raceString = Races.RaceKey(currentRace);
 		// Assigning the popup value raises onChange, which calls SetRace again, so it is only set
@@ -142,17 +142,17 @@ public class RaceSelector : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Must be called before any navigation, since PrefsData is created here; Race.None is always
+	/// Must be called before any navigation, since prefsData is created here; Race.None is always
 	/// the first entry.
 	/// </summary>
 	internal void SetPrefsKey(string newPrefKey, bool useSessionPlayer = false)
 	{
-		List<Race> allowedRacesL = new List<Race>() { Race.None };
+		List<Race> races = new List<Race>() { Race.None };
 
-		allowedRacesL.AddRange(The.setup.AllowedRaces);
+		races.AddRange(The.setup.AllowedRaces);
 
-		PrefsData = new PrefsInt (newPrefKey);
-		SetAllowedRaces (allowedRacesL , useSessionPlayer);
+		prefsData = new PrefsInt (newPrefKey);
+		SetAllowedRaces (races , useSessionPlayer);
 
 	}
 
@@ -163,18 +163,18 @@ public class RaceSelector : MonoBehaviour {
 
 			string raceString = Races.RaceKey(race);
 			raceNames.Add(raceString);
-			// racesDics.Add throws on a repeated key, so this can run only once per selector.
-			racesDics.Add(raceString,race);
+			// racesByKey.Add throws on a repeated key, so this can run only once per selector.
+			racesByKey.Add(raceString,race);
 		}
 
 		list.items = raceNames;
 
 		// A stored index outside the list leaves the race unset and only logs it.
-		if (allowedRaces.Count > (int)PrefsData) {
-			currentRace = allowedRaces[(int)PrefsData];
+		if (allowedRaces.Count > (int)prefsData) {
+			currentRace = allowedRaces[(int)prefsData];
 			SetRace(currentRace);
 		} else {
-			Debug.Log("Current race not found:"+PrefsData);
+			Debug.Log("Current race not found:"+prefsData);
 		}
 
 	}
