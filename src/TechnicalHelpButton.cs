@@ -14,7 +14,7 @@ public class TechnicalHelpButton : SimpleButton {
         {
             // Each campaign line reads as the name followed by the unlocked, completed and
             // requirement states, then the star count.
-            message += string.Empty + campaign + "=";
+            message += campaign + "=";
             if (ProgressLogic.IsCampaignUnlocked(campaign))
             {
                 message += "Unlocked,";
